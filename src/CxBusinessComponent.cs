@@ -1,0 +1,9 @@
+using Cx.Interfaces;
+
+namespace Cx {
+    /// <summary>
+    /// Business component entry, with no members beyond the shared component fields.
+    /// </summary>
+    public class CxBusinessComponent : CxComponent, ICxBusinessComponent {
+    }
+}

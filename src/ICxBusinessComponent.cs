@@ -1,0 +1,9 @@
+namespace Cx.Interfaces
+{
+    /// <summary>
+    /// A configured business component.
+    /// </summary>
+    public interface ICxBusinessComponent : ICxComponent
+    {
+    }
+}

@@ -174,15 +174,11 @@ namespace Cx
 
         protected virtual ICxComponentClass AcquireComponent(string assyPath, Type componentType)
         {
-            ICxComponentClass c = null;
-
             Assembly assy = Assembly.LoadFrom(assyPath);
 
             Type innerType = FindImplementor(assy, componentType);
 
-            c = InstantiateComponent(innerType);
-
-            return c;
+            return InstantiateComponent(innerType);
         }
         
 
@@ -208,10 +204,8 @@ namespace Cx
 
         protected virtual ICxComponentClass InstantiateComponent(Type t)
         {
-            ICxComponentClass c = null;
             // Requires a public parameterless constructor.
-            c = (ICxComponentClass)Activator.CreateInstance(t);
-            return c;
+            return (ICxComponentClass)Activator.CreateInstance(t);
         }
     }
 }

@@ -176,9 +176,9 @@ namespace Cx
         {
             Assembly assy = Assembly.LoadFrom(assyPath);
 
-            Type innerType = FindImplementor(assy, componentType);
+            Type implementorType = FindImplementor(assy, componentType);
 
-            return InstantiateComponent(innerType);
+            return InstantiateComponent(implementorType);
         }
         
 
